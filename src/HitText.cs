@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class HitText : MonoBehaviour {
+    private Transform camTransform;
+    public float fadeOutTime = 1;
+    float currentTime = 0;
+
+    public string text = "";
+    public float speed = 2;
+
+    Color startColor;
+
+	// Use this for initialization
+	void Start () {
+
+        TextMesh textMesh = gameObject.GetComponent<TextMesh>();
+        if (textMesh)
+            textMesh.text = text;
+
+        // The camera is cached once, so the text keeps facing the camera that was main at spawn.
+        camTransform = Camera.mainCamera.transform;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        currentTime += Time.deltaTime;
+
+        Color color = renderer.material.color;
+        // With fadeOutTime 1, alpha stays near full early (0.97 at 0.5 s) and drops sharply near
+        // the end.
+        float progress = Mathf.Pow (currentTime, 5)/fadeOutTime;
+        color.a = 1 - progress;
+
+        transform.Translate (Vector3.up * Time.deltaTime * speed);
+        renderer.material.color = color;
+        transform.rotation = camTransform.rotation;
+
+        if (currentTime > fadeOutTime) {
+            Destroy (gameObject);
+        }
+	}
+
+}
