@@ -8,6 +8,11 @@ public class ForceVisualTilt : MonoBehaviour {
 	
 	bool debug = false;
 	
+	void Update()
+	{
+		UpdateTilt();
+	}
+	
 	void UpdateTilt()
 	{
 		if(debug)

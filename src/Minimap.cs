@@ -17,6 +17,20 @@ public class Minimap {
 		
     private float scale = 10;
 
+    /// <summary>
+    /// Places the minimap, sizes the indicators from their texture and notes the islands.
+    /// </summary>
+    public void SetUp(Rect newRect){
+        rect = newRect;
+        size = enemyIndicator.width;
+        halfSize = size / 2;
+        GameObject[] islands = GameObject.FindGameObjectsWithTag ("SpawnIslandCollision");
+        islandPositions = new Vector3[islands.Length];
+        for (int i = 0; i < islands.Length; i++) {
+            islandPositions [i] = islands [i].transform.position;
+        }
+    }
+
     public void Draw(Transform owner){
         Vector3 ownerPosition = owner.position;
 					

@@ -12,6 +12,13 @@ public class ShipInputController : MonoBehaviour {
 	public Transform targetShip;
 	public float delayBetweenClicks = 0.25f;
 	public MouseClickCatcher mouseInput;
+
+	void Start ()
+	{
+		indicator = (GameObject)Instantiate(indicatorGO);
+		worldPlane = new Plane(Vector3.up, Vector3.zero);
+	}
+
 	// Update is called once per frame
 	void Update () 
 	{
