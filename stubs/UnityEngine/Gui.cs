@@ -38,19 +38,16 @@ public static class GUI
 		groups.Clear();
 	}
 
+	static Vector2 Offset => groups.Count > 0 ? groups.Peek() : default;
+
 	internal static Rect Record(string kind, Rect r, string text, Texture texture)
 	{
-		Vector2 offset = groups.Count > 0 ? groups.Peek() : default;
-		Rect screen = new Rect((r.x + offset.x) * matrix.m00 + matrix.m03, (r.y + offset.y) * matrix.m11 + matrix.m13, r.width * matrix.m00, r.height * matrix.m11);
+		Rect screen = new Rect((r.x + Offset.x) * matrix.m00, (r.y + Offset.y) * matrix.m11, r.width * matrix.m00, r.height * matrix.m11);
 		Host.gui.Add(new GuiControl(kind, screen, text, texture, color, contentColor, backgroundColor));
 		return screen;
 	}
 
-	public static void BeginGroup(Rect position)
-	{
-		Vector2 offset = groups.Count > 0 ? groups.Peek() : default;
-		groups.Push(new Vector2(offset.x + position.x, offset.y + position.y));
-	}
+	public static void BeginGroup(Rect position) => groups.Push(new Vector2(Offset.x + position.x, Offset.y + position.y));
 
 	public static void BeginGroup(Rect position, GUIStyle style)
 	{

@@ -62,7 +62,7 @@ public static class Host
 	{
 		Time.deltaTime = deltaTime;
 		Time.time += deltaTime;
-		List<MonoBehaviour> behaviours = scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+		List<MonoBehaviour> behaviours = Behaviours().Where(b => b.enabled).ToList();
 		foreach (MonoBehaviour b in behaviours) if (started.Add(b)) Send(b, "Start");
 		foreach (MonoBehaviour b in behaviours) Send(b, "Update");
 		foreach (MonoBehaviour b in behaviours) Send(b, "LateUpdate");
@@ -113,6 +113,8 @@ public static class Host
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) Send(b, message, other);
 	}
 
+	static List<MonoBehaviour> Behaviours() => scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+
 	internal static IEnumerable<MethodInfo> Methods(MonoBehaviour b, string name, int arguments) =>
 		b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == name && m.GetParameters().Length == arguments);
 
@@ -121,7 +123,7 @@ public static class Host
 
 	internal static void SendToScene(string message, params object[] args)
 	{
-		foreach (MonoBehaviour b in scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) Send(b, message, args);
+		foreach (MonoBehaviour b in Behaviours()) Send(b, message, args);
 	}
 
 	// A player joins this server.

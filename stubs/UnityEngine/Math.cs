@@ -74,10 +74,10 @@ public record struct Quaternion(float x, float y, float z, float w)
 	}
 }
 
-// Enough for GUI.matrix: a scale and a translation in x and y.
+// Enough for GUI.matrix: a scale in x and y.
 public struct Matrix4x4
 {
-	public float m00, m11, m03, m13;
+	public float m00, m11;
 	public static Matrix4x4 identity => Scale(Vector3.one);
 	public static Matrix4x4 Scale(Vector3 scale) => new Matrix4x4 { m00 = scale.x, m11 = scale.y };
 }
