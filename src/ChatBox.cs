@@ -34,6 +34,11 @@ public class ChatBox : MonoBehaviour {
 				// lower.
 				Vector2 messagePosition = new Vector2(generalOffset.x, generalOffset.y + (messageOffset * i));
 				message.DisplayMessage(messagePosition, messageStyle);
+				// OnGUI runs for each GUI event, several a frame, so messages age on the repaint alone.
+				if(Event.current.type != EventType.Repaint)
+				{
+					continue;
+				}
 				message.timeToLive -= Time.deltaTime;
 				if(message.timeToLive < 0)
 				{
@@ -42,6 +47,7 @@ public class ChatBox : MonoBehaviour {
 				if(message.fadeoutTime < 0)
 				{
 					messages.Remove(message);
+					i--;
 				}
 			}
 			

@@ -26,9 +26,8 @@ public class HitText : MonoBehaviour {
         currentTime += Time.deltaTime;
 
         Color color = renderer.material.color;
-        // With fadeOutTime 1, alpha stays near full early (0.97 at 0.5 s) and drops sharply near
-        // the end.
-        float progress = Mathf.Pow (currentTime, 5)/fadeOutTime;
+        // Alpha stays near full early (0.97 at half of fadeOutTime) and drops sharply near the end.
+        float progress = Mathf.Pow (currentTime/fadeOutTime, 5);
         color.a = 1 - progress;
 
         transform.Translate (Vector3.up * Time.deltaTime * speed);

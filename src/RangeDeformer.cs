@@ -9,8 +9,8 @@ public class RangeDeformer
 
     public float DeformDistance(float dis, float min, float range, float dot)
     {
-        // Distance is held between 10 and a facing-scaled cap; with range 100 the cap is 140 when
+        // Distance is held between min and a facing-scaled cap; with range 100 the cap is 140 when
         // dot is 1 and 40 when dot is -1.
-        return Mathf.Clamp(dis, 10f, forwardMultiplier * range + baseMultiplier * range * dot);
+        return Mathf.Clamp(dis, min, forwardMultiplier * range + baseMultiplier * range * dot);
     }
 }

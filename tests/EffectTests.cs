@@ -88,10 +88,10 @@ public class EffectTests : GameTest
 	}
 
 	[Fact]
-	public void RangeDeformerClampsBetweenTenAndTheFacingCap()
+	public void RangeDeformerClampsBetweenTheMinimumAndTheFacingCap()
 	{
 		RangeDeformer deformer = new RangeDeformer();
-		Assert.Equal(10, deformer.DeformDistance(3, 0, 100, 1));
+		Assert.Equal(10, deformer.DeformDistance(3, 10, 100, 1));
 		Assert.Equal(140, deformer.DeformDistance(500, 0, 100, 1), 3);
 		Assert.Equal(40, deformer.DeformDistance(500, 0, 100, -1), 3);
 	}

@@ -30,7 +30,9 @@ public class SeaTests : GameTest
 		Say("");
 		Assert.Equal(2, Lines().Length);
 		Assert.Empty(Drawn("TextField"));
-		Frames(30 * 8);
+		Frames(30 * 5);
+		Assert.Equal(2, Lines().Length);
+		Frames(30 * 3);
 		Assert.Empty(Lines());
 	}
 

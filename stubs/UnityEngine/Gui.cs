@@ -8,6 +8,15 @@ namespace UnityEngine;
 
 [Serializable] public class GUISkin { }
 
+public enum EventType { Layout, Repaint }
+
+// The event that OnGUI runs for: each frame the host runs a layout, then a repaint.
+public class Event
+{
+	public static Event current { get; } = new Event();
+	public EventType type { get; internal set; }
+}
+
 public class GUILayoutOption
 {
 	internal float height;
@@ -63,8 +72,8 @@ public static class GUI
 
 	public static void EndGroup() => groups.Pop();
 
-	// True when the left mouse button went down this frame inside the button's rect on the screen.
-	static bool Clicked(Rect screen) => Input.leftDown && screen.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+	// The frame's clicks and typing reach the controls in its layout, the first event.
+	static bool Clicked(Rect screen) => Event.current.type == EventType.Layout && Input.leftDown && screen.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 	public static bool Button(Rect position, string text, GUIStyle style) => Clicked(Record("Button", position, text, null));
 	public static bool Button(Rect position, Texture image, GUIStyle style) => Clicked(Record("Button", position, "", image));
 	public static void Label(Rect position, string text) => Record("Label", position, text, null);
@@ -76,7 +85,7 @@ public static class GUI
 	// The frame's typed text goes to the focused field.
 	public static string TextField(Rect position, string text, int maxLength)
 	{
-		if (nextName != null && nextName == focused) text += Input.inputString;
+		if (Event.current.type == EventType.Layout && nextName != null && nextName == focused) text += Input.inputString;
 		nextName = null;
 		if (text.Length > maxLength) text = text.Substring(0, maxLength);
 		Record("TextField", position, text, null);

@@ -14,7 +14,7 @@ public static class Host
 	static HashSet<(CapsuleCollider, CapsuleCollider)> touching = new();
 	static int players;
 
-	// What the GUI drew in the last frame.
+	// What the GUI drew in the last frame's repaint.
 	public static List<GuiControl> gui { get; } = new List<GuiControl>();
 
 	public static void Reset()
@@ -67,11 +67,15 @@ public static class Host
 		foreach (MonoBehaviour b in behaviours) Send(b, "Update");
 		foreach (MonoBehaviour b in behaviours) Send(b, "LateUpdate");
 		Triggers();
-		gui.Clear();
-		foreach (MonoBehaviour b in behaviours)
+		foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
 		{
-			GUI.Reset();
-			Send(b, "OnGUI");
+			Event.current.type = type;
+			gui.Clear();
+			foreach (MonoBehaviour b in behaviours)
+			{
+				GUI.Reset();
+				Send(b, "OnGUI");
+			}
 		}
 		Input.keysDown.Clear();
 		Input.leftDown = false;
