@@ -72,7 +72,8 @@ public static class GUI
 
 	public static void EndGroup() => groups.Pop();
 
-	// The frame's clicks and typing reach the controls in its layout, the first event.
+	// True when the left button went down this frame inside the button's rect on the screen. A frame's clicks and
+	// typing reach the controls in its layout, the first event.
 	static bool Clicked(Rect screen) => Event.current.type == EventType.Layout && Input.leftDown && screen.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 	public static bool Button(Rect position, string text, GUIStyle style) => Clicked(Record("Button", position, text, null));
 	public static bool Button(Rect position, Texture image, GUIStyle style) => Clicked(Record("Button", position, "", image));
