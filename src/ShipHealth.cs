@@ -18,12 +18,12 @@ public class ShipHealth : MonoBehaviour
 
         particles.emit = true;
 
-        // Emission grows with damage taken: with maxHealth 100 and currentHealth 75, num is 0.25,
-        // giving a quarter of maxEmission.
-        float num = 1f - (float)currentHealth / (float)maxHealth;
-        float num2 = maxEmission * num;
+        // Emission grows with damage taken: with maxHealth 100 and currentHealth 75, damageTaken is
+        // 0.25, giving a quarter of maxEmission.
+        float damageTaken = 1f - (float)currentHealth / maxHealth;
+        float emission = maxEmission * damageTaken;
 
-        particles.minEmission = num2;
-        particles.maxEmission = num2;
+        particles.minEmission = emission;
+        particles.maxEmission = emission;
     }
 }
