@@ -33,7 +33,7 @@ public class FpsCounter : MonoBehaviour {
 		accum+= (1/deltaTime);
 		if(timeleft<=0.0f)
 		{
-			fps = accum / (float)frames;
+			fps = accum / frames;
 			timeleft = updateInterval;
 			
 			accum = 0.0f;

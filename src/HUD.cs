@@ -74,7 +74,7 @@ public partial class HUD : MonoBehaviour {
 
         if (owner != null) {
             //health
-            float healthPercentage = (float)healthScript.currentHealth/(float)healthScript.maxHealth;
+            float healthPercentage = (float)healthScript.currentHealth/healthScript.maxHealth;
             healthBar.Draw (healthPercentage, barStyle);
 
             //sprint

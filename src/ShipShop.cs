@@ -162,8 +162,7 @@ public class ShipShop : MonoBehaviour {
 			{
 				GUI.backgroundColor = Color.white;
 			}
-			Texture2D temp = textureArray[i];
-			if(GUILayout.Button(temp, buttonStyle))
+			if(GUILayout.Button(textureArray[i], buttonStyle))
 			{
 				currentColor = i;
 				colorStorage.UpdateColors();

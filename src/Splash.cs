@@ -24,7 +24,7 @@ public class Splash : MonoBehaviour
         }
         if (offsetVector.x > 1f)
         {
-            Object.Destroy(transform.root.gameObject);
+            Destroy(transform.root.gameObject);
         }
     }
 }
